@@ -11,8 +11,7 @@ public class PlayerTrigger : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        // This compares against the literal "APPLE", not the constants in Tag.
-        if (other.tag == "APPLE")
+        if (other.tag == Tag.FRUIT)
         {
             Debug.Log("hit apple!");
             pc.grow(true);
@@ -20,7 +19,7 @@ public class PlayerTrigger : MonoBehaviour
             other.gameObject.SetActive(false);
         }
         
-        if (other.tag == "WALL" || other.tag == "BOMB")
+        if (other.tag == Tag.WALL || other.tag == Tag.BOMB)
         {
             Debug.Log("hit wall!");
             

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class Tag
 {
-    /// <summary>
-    /// These values differ in case and wording from the literals PlayerTrigger compares against.
-    /// </summary>
     public static string WALL = "Wall";
     public static string FRUIT = "Fruit";
     public static string BOMB = "Bomb";

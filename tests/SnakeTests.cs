@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 
 using UnityEngine;
 using Xunit;
@@ -20,6 +22,12 @@ public class SnakeTests
         foreach (Transform node in scene.snake.transform)
             nodes.Add(node.position);
         return nodes;
+    }
+
+    // Puts an item on the cell that the head steps onto next.
+    static void PlaceAhead(Scene scene, GameObject item)
+    {
+        item.transform.position = scene.head.transform.position + cells[(int)scene.controller.direction];
     }
 
     [Fact]
@@ -47,5 +55,42 @@ public class SnakeTests
 
         Assert.Equal(new List<Vector3> { before[0] + cell, before[0], before[1] }, Nodes(scene));
         Assert.Equal(body + cell, scene.snake.transform.position);
+    }
+
+    [Fact]
+    public void ApplesMakeTheSnakeGrow()
+    {
+        Scene scene = new Scene();
+        for (int apple = 0; apple < 2; apple++)
+        {
+            PlaceAhead(scene, scene.items[apple]);
+            scene.Frame();
+            Assert.False(scene.items[apple].activeSelf);
+            Assert.Equal(3 + apple, Nodes(scene).Count);
+
+            scene.Frame();
+            List<Vector3> nodes = Nodes(scene);
+            Assert.Equal(4 + apple, nodes.Count);
+            Assert.Equal(nodes[2 + apple], nodes[3 + apple]);
+            Assert.Equal(Tag.TAIL, scene.snake.transform.GetChild(3 + apple).gameObject.tag);
+        }
+    }
+
+    [Fact]
+    public void WallAndBombAreReported()
+    {
+        Scene scene = new Scene();
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        PlaceAhead(scene, scene.items[2]);
+        scene.Frame();
+        PlaceAhead(scene, scene.items[3]);
+        scene.Frame();
+        scene.Frame();
+        Console.SetOut(console);
+
+        Assert.Equal(new[] { "hit wall!", "hit wall!" }, output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+        Assert.Equal(3, Nodes(scene).Count);
     }
 }

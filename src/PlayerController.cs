@@ -61,9 +61,9 @@ public class PlayerController : MonoBehaviour
             return;
 
         direction = dir;
-        canMove = true;
-        // A turn steps at once and also sets canMove, so the next FixedUpdate can move a second
-        // time before the timer runs out.
+        canMove = false;
+        // A turn steps at once and takes the place of a timed step that is due, so the next
+        // FixedUpdate does not move a second time.
         Move();
     }
 

@@ -8,7 +8,8 @@ using Xunit;
 // One class: the engine's state (keys, time, standard output) is static.
 public class SnakeTests
 {
-    // One cell along each heading, in PlayerDirection's order.
+    // One cell along each heading, in PlayerDirection's order, which is also KeyCode's order of
+    // the arrow keys.
     static Vector3[] cells = {
         new Vector3(-Metrics.NODE, 0f, 0f),
         new Vector3(0f, 0f, Metrics.NODE),
@@ -92,5 +93,48 @@ public class SnakeTests
 
         Assert.Equal(new[] { "hit wall!", "hit wall!" }, output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
         Assert.Equal(3, Nodes(scene).Count);
+    }
+
+    [Fact]
+    public void ArrowKeyTurnsAndStepsOneCell()
+    {
+        Scene scene = new Scene();
+        PlayerDirection turn = (PlayerDirection)(((int)scene.controller.direction + 1) % 4);
+        Vector3 head = scene.head.transform.position;
+
+        scene.Frame((KeyCode)turn);
+
+        Assert.Equal(turn, scene.controller.direction);
+        Assert.Equal(head + cells[(int)turn], scene.head.transform.position);
+    }
+
+    [Fact]
+    public void ReversalAndRepeatKeepTheHeading()
+    {
+        Scene scene = new Scene();
+        PlayerDirection heading = scene.controller.direction;
+        foreach (PlayerDirection key in new[] { (PlayerDirection)(((int)heading + 2) % 4), heading })
+        {
+            Vector3 head = scene.head.transform.position;
+            scene.Frame((KeyCode)key);
+            Assert.Equal(heading, scene.controller.direction);
+            Assert.Equal(head + cells[(int)heading], scene.head.transform.position);
+        }
+    }
+
+    [Fact]
+    public void TwoKeysInOneFrameApplyOnePerFrame()
+    {
+        Scene scene = new Scene();
+        // Keys are queued Left, Right, Up, Down: from a vertical heading, Left and then Down both turn.
+        if (scene.controller.direction == PlayerDirection.LEFT || scene.controller.direction == PlayerDirection.RIGHT)
+            scene.Frame(KeyCode.UpArrow);
+        Vector3 head = scene.head.transform.position;
+
+        scene.Frame(KeyCode.DownArrow, KeyCode.LeftArrow);
+        Assert.Equal(PlayerDirection.LEFT, scene.controller.direction);
+        scene.Frame();
+        Assert.Equal(PlayerDirection.DOWN, scene.controller.direction);
+        Assert.Equal(head + cells[(int)PlayerDirection.LEFT] + cells[(int)PlayerDirection.DOWN], scene.head.transform.position);
     }
 }

@@ -123,7 +123,7 @@ public class PlayerController : MonoBehaviour
             createNodeAtTail = false;
             // The new segment is placed at the tail's position after the shift, so it overlaps
             // that segment until the next step pulls the chain along.
-            GameObject tail = Instantiate(tailPrefeb, nodes[nodes.Count - 1].position, Quaternion.identity) as GameObject;
+            GameObject tail = Instantiate(tailPrefeb, nodes[nodes.Count - 1].position, Quaternion.identity);
             tail.transform.SetParent(transform, true);
             nodes.Add(tail.GetComponent<Rigidbody>());
         }

@@ -169,8 +169,7 @@ public class PlayerController : MonoBehaviour
 
     void SetDirectionRandom()
     {
-        int r = Random.Range(0, (int)PlayerDirection.COUNT);
-        direction = (PlayerDirection)r;
+        direction = (PlayerDirection)Random.Range(0, (int)PlayerDirection.COUNT);
     }
 
     private void InitSnakeBod()

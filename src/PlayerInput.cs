@@ -42,27 +42,22 @@ public class PlayerInput : MonoBehaviour
 
     void GetKeyInput()
     {
-        PlayerDirection dir;
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
-            dir = PlayerDirection.LEFT;
-            keyinQueue.Enqueue(dir);
+            keyinQueue.Enqueue(PlayerDirection.LEFT);
         }
         if (Input.GetKeyDown(KeyCode.RightArrow))
         {
-            dir = PlayerDirection.RIGHT;
-            keyinQueue.Enqueue(dir);
+            keyinQueue.Enqueue(PlayerDirection.RIGHT);
         }
         if (Input.GetKeyDown(KeyCode.UpArrow))
         {
-            dir = PlayerDirection.UP;
-            keyinQueue.Enqueue(dir);
+            keyinQueue.Enqueue(PlayerDirection.UP);
         }
 
         if (Input.GetKeyDown(KeyCode.DownArrow))
         {
-            dir = PlayerDirection.DOWN;
-            keyinQueue.Enqueue(dir);
+            keyinQueue.Enqueue(PlayerDirection.DOWN);
         }
     }
 }
